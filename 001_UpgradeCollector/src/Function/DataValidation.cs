@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.IO;
+using System.Security.Cryptography;
+
+namespace UpgradeCollector.Function
+{
+    public class DataValidation
+    {
+        public static string GetMD5HashFromFile(string fileName,bool blockletter)
+        {
+            // Any failure, such as a missing or locked file, returns an empty string instead of
+            // throwing.
+            try
+            {
+                FileStream file = new FileStream(fileName, System.IO.FileMode.Open);
+                MD5 md5 = new MD5CryptoServiceProvider();
+                byte[] retVal = md5.ComputeHash(file);
+                file.Close();
+
+                StringBuilder sb = new StringBuilder();
+                for (int i = 0; i < retVal.Length; i++)
+                {
+                    if (blockletter)
+                    {
+                        // A true blockletter flag gives lowercase hex and false gives uppercase,
+                        // so callers must not read the name as asking for capitals.
+                        sb.Append(retVal[i].ToString("x2"));
+                    }
+                    else
+                    {
+                        sb.Append(retVal[i].ToString("X2"));
+                    }
+                    
+                }
+                return sb.ToString();
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// Unlike the MD5 version there is no catch here, so a missing or locked file throws to the
+        /// caller.
+        /// </summary>
+        public static string GetSHA1HashFromFile(string fileName, bool blockletter)
+        {
+            FileStream file = new FileStream(fileName, System.IO.FileMode.Open);
+            SHA1 sha1 = new SHA1CryptoServiceProvider();
+            byte[] retVal = sha1.ComputeHash(file);
+            file.Close();
+
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < retVal.Length; i++)
+            {
+                if (blockletter)
+                {
+                    sb.Append(retVal[i].ToString("x2"));
+                }
+                else
+                {
+                    sb.Append(retVal[i].ToString("X2"));
+                }
+            }
+            return sb.ToString();
+        }
+    }
+}
