@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Core;
 
 namespace UpgradeCollector.DataStruct

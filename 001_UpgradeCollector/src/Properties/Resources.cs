@@ -1064,5 +1064,205 @@ namespace UpgradeCollector.Properties
                 return ResourceManager.GetString("NVaBc2tql7", resourceCulture);
             }
         }
+
+        internal static string iFlow_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("iFlow_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string iFlow_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("iFlow_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string iFlowH_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("iFlowH_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string iFlowH_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("iFlowH_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string iP_Processing_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("iP_Processing_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string IP_Processing_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("IP_Processing_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_Sounder_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_Sounder_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_Sounder_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_Sounder_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_SingleSurvey_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_SingleSurvey_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_SingleSurvey_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_SingleSurvey_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_Multibeam_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_Multibeam_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_Multibeam_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_Multibeam_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_UnderPosition_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_UnderPosition_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_UnderPosition_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_UnderPosition_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_Construction_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_Construction_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_Construction_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_Construction_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_iBeam_NameStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_iBeam_NameStr", resourceCulture);
+            }
+        }
+
+        internal static string HiMAX_iBeam_DescStr
+        {
+            get
+            {
+                return ResourceManager.GetString("HiMAX_iBeam_DescStr", resourceCulture);
+            }
+        }
+
+        internal static string MasterName
+        {
+            get
+            {
+                return ResourceManager.GetString("MasterName", resourceCulture);
+            }
+        }
+
+        internal static string PatchType
+        {
+            get
+            {
+                return ResourceManager.GetString("PatchType", resourceCulture);
+            }
+        }
+
+        internal static string MasterInfo
+        {
+            get
+            {
+                return ResourceManager.GetString("MasterInfo", resourceCulture);
+            }
+        }
+
+        internal static string SoftwareInfo
+        {
+            get
+            {
+                return ResourceManager.GetString("SoftwareInfo", resourceCulture);
+            }
+        }
+
+        internal static string LAUNCHERUPLOADURL
+        {
+            get
+            {
+                return ResourceManager.GetString("LAUNCHERUPLOADURL", resourceCulture);
+            }
+        }
+
+        internal static string infoSummarizeUpdatePack_LengthStr
+        {
+            get
+            {
+                return ResourceManager.GetString("infoSummarizeUpdatePack_LengthStr", resourceCulture);
+            }
+        }
+
+        internal static string UPDATE_NOTE
+        {
+            get
+            {
+                return ResourceManager.GetString("UPDATE_NOTE", resourceCulture);
+            }
+        }
     }
 }
