@@ -26,9 +26,7 @@ namespace UpgradeCollector.Function
 
             PatchList list = new PatchList(filepath);
             list.masterInfo.attribute["companyName"] = "Eltavel Com";
-            // "hh" is the 12-hour clock with no AM/PM marker, so 14:05 and 02:05 are written the
-            // same.
-            list.masterInfo.attribute["creationTime"] = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            list.masterInfo.attribute["creationTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             list.AddBaseMasterInfo();
             MasterNode header = list.header;
             list.AddElementInfo(header);
@@ -54,7 +52,7 @@ namespace UpgradeCollector.Function
                         list.patchInfo.attribute["deviceSN"] = patchInfo.SN;
                         list.patchInfo.attribute["fileSize"] = patchInfo.FileSize.ToString();
                         list.patchInfo.attribute["installPath"] = patchInfo.FilePath.Remove(0,UpdateInfoSys.Instance.UpgradeRootUrl.Length).Replace(@"\","/");
-                        list.patchInfo.attribute["fileTime"] = patchInfo.ReleaseTime.ToString("yyyy-MM-dd hh:mm:ss");
+                        list.patchInfo.attribute["fileTime"] = patchInfo.ReleaseTime.ToString("yyyy-MM-dd HH:mm:ss");
                         list.patchInfo.attribute["sha1"] = patchInfo.SHA1;
                         list.patchNote.value = patchInfo.Note;
 

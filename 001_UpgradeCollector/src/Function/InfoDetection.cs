@@ -162,7 +162,7 @@ namespace UpgradeCollector.Function
 			case ".EXP":
 				result = UpgradeFileType.DataFile;
 				break;
-			case "<upgrade package suffix>":
+			case ".ZIP":
 				result = UpgradeFileType.UpgradeFile;
 				break;
 			default:

@@ -51,9 +51,9 @@ namespace UpgradeCollector.DataStruct.Patch
 
             //Header
             header.name = "Header";
-            // Only this path starts with "/". AddElementInfo creates an element with nodePath as
-            // its name, so it uses these strings as element names and not as XPath.
-            header.nodePath = "/Header";
+            // AddElementInfo creates an element with nodePath as its name, so these paths are
+            // plain element names directly under Root.
+            header.nodePath = "Header";
             header.parentNodes = new List<ParentNode>();
             header.subNodes = new List<SubNode>();
             //Sorftware
