@@ -68,12 +68,12 @@ namespace UpgradeCollector.DataStruct.Inform
             // header and informs are assigned field by field, so MasterNode must be a struct here;
             // a class would leave these fields null and throw.
             header.name = "Header";
-            header.nodePath = "UpgdInfo/Header";
+            header.nodePath = "Header";
             header.parentNodes = new List<ParentNode>();
             header.subNodes = new List<SubNode>();
 
             informs.name = "Informs";
-            informs.nodePath = "UpgdInfo/Informs";
+            informs.nodePath = "Informs";
             informs.parentNodes = new List<ParentNode>();
             informs.subNodes = new List<SubNode>();
         }
@@ -261,9 +261,8 @@ namespace UpgradeCollector.DataStruct.Inform
         /// <returns>添加成功返回true，不成功则返回false</returns>
         public bool AddElementInfo(MasterNode mnode)
         {
-            // mnode.nodePath, such as "UpgdInfo/Header", is passed to CreateElement as an element
-            // name, and a slash is not valid in a name. If that throws, the method returns false
-            // and nothing is written.
+            // mnode.nodePath, such as "Header", is passed to CreateElement as the name of an element
+            // directly under UpgdInfo, so it holds no slash.
             try
             {
                 //创建节点
