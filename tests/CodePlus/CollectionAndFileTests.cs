@@ -82,6 +82,11 @@ namespace RenreVex.CodePlus.Tests
                 using (MD5 md5 = MD5.Create())
                 {
                     Assert.Equal(md5.ComputeHash(large), new FileInfo(largeFile).GetMD5());
+                    // Another reader that lets no one write does not stop the hash.
+                    using (new FileStream(largeFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        Assert.Equal(md5.ComputeHash(large), new FileInfo(largeFile).GetMD5());
+                    }
                 }
                 Assert.Equal("900150983cd24fb0d6963f7d28e17f72", new FileInfo(smallFile).GetMD5().ToHexString("{0:x2}"));
             }

@@ -7,11 +7,10 @@ namespace System.IO
     {
         public static byte[] GetMD5ForLargeFile(this FileInfo fi)
         {
-            MD5 md5 = new MD5CryptoServiceProvider();
-
-            // Streams the file rather than loading it whole; the stream asks for write access, so
-            // a read-only file fails to open.
-            using (FileStream fs = new FileStream(fi.FullName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+            // Streams the file rather than loading it whole, with read access only, so read-only
+            // and write-locked files can be hashed.
+            using (MD5 md5 = new MD5CryptoServiceProvider())
+            using (FileStream fs = new FileStream(fi.FullName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 return md5.ComputeHash(fs);
             }
@@ -19,8 +18,8 @@ namespace System.IO
 
         public static byte[] GetMD5ForSmallFile(this FileInfo fi)
         {
-            MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
-            return provider.ComputeHash(File.ReadAllBytes(fi.FullName));
+            using (MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider())
+                return provider.ComputeHash(File.ReadAllBytes(fi.FullName));
         }
 
         public static byte[] GetMD5(this FileInfo fi)

@@ -46,8 +46,8 @@ namespace System.Collections.Generic
 
         public static byte[] GetMD5(this IEnumerable<byte> data)
         {
-            var md5 = new MD5CryptoServiceProvider();
-            return md5.ComputeHash(data.ToArray());
+            using (var md5 = new MD5CryptoServiceProvider())
+                return md5.ComputeHash(data.ToArray());
         }
 
         public static string GetMD5String(this IEnumerable<byte> data, bool capital = true)
