@@ -100,6 +100,23 @@ namespace UpgradeCollector.Tests
         }
 
         [Fact]
+        public void WaterwavePanel_PaintsAClickWithoutAnImage_AndLeavesTheImageUnlocked()
+        {
+            Bitmap image = new Bitmap(40, 40);
+            foreach (WaterwavePanel wave in new[] { new WaterwavePanel(), new WaterwavePanel(image) })
+            {
+                wave.Size = new Size(40, 40);
+                Press(wave, MouseButtons.Left);
+                using (Bitmap canvas = new Bitmap(40, 40))
+                using (Graphics g = Graphics.FromImage(canvas))
+                {
+                    wave.WaterEffectControl_Paint(wave, new PaintEventArgs(g, wave.ClientRectangle));
+                }
+            }
+            image.UnlockBits(image.LockBits(new Rectangle(0, 0, 40, 40), System.Drawing.Imaging.ImageLockMode.ReadOnly, image.PixelFormat));
+        }
+
+        [Fact]
         public void IProgressBar_FillsInProportionToValue()
         {
             IProgressBar bar = new IProgressBar { Location = new Point(10, 10), Size = new Size(201, 20), Value = 25 };

@@ -24,7 +24,7 @@ namespace UpgradeCollector.Tests
                 list.masterInfo.attribute["title"] = "upgrade";
                 list.AddBaseMasterInfo();
                 Assert.True(list.AddElementInfo(list.header));
-                for (int i = 1; i <= 2; i++)
+                for (int i = 1; i <= 3; i++)
                 {
                     list.InitNoticeInfo();
                     list.noticeTitle.value = "Title " + i;
@@ -34,14 +34,22 @@ namespace UpgradeCollector.Tests
                 }
                 Assert.True(list.AddElementComponent(list.informs));
 
+                // The paths the list built find its nodes again.
+                SubNode title = list.Notices.subNodes[0];
+                title.value = "Title 3, changed";
+                list.Notices.subNodes[0] = title;
+                Assert.True(list.ModifyBaseNodeInfo(list.header));
+                Assert.True(list.ModifyComptNodeInfo(list.informs));
+                Assert.True(list.DeleteElementInfo(list.informs.parentNodes[0]));
+
                 InformList read = new InformList();
                 read.FilePath = file;
                 SubNode url = read.FindBaseNodesInfo("Header").subNodes.Single();
                 Assert.Equal("UpdaterURL", url.name);
                 Assert.Equal("upgrade", url.attribute["title"]);
                 List<ParentNode> notices = read.FindInformNodeInfo("Informs").parentNodes;
-                Assert.Equal(new[] { "Notice1", "Notice2" }, notices.Select(n => n.name));
-                Assert.Equal(new[] { "Title 2", "Content 2" }, notices[1].subNodes.Select(s => s.value));
+                Assert.Equal(new[] { "Notice2", "Notice3" }, notices.Select(n => n.name));
+                Assert.Equal(new[] { "Title 3, changed", "Content 3" }, notices[1].subNodes.Select(s => s.value));
             }
         }
 
@@ -103,7 +111,7 @@ namespace UpgradeCollector.Tests
                 packages.wareInfo.value = "iFlow";
                 packages.AddSorftwareInfo();
                 Assert.True(packages.AddElementInfo(packages.sorftware));
-                for (int i = 1; i <= 2; i++)
+                for (int i = 1; i <= 4; i++)
                 {
                     packages.InitPatchFileInfo();
                     packages.packInfo.value = "pack" + i + ".zip";
@@ -119,11 +127,54 @@ namespace UpgradeCollector.Tests
                 Assert.Equal("2.3.15", read.FindBaseNodesInfo("header").subNodes.Single().attribute["version"]);
                 Assert.Equal("iFlow", read.FindBaseNodesInfo("sorftware").subNodes.Single().value);
                 List<ParentNode> packs = read.FindPatchNodeInfo("packs").parentNodes;
-                Assert.Equal(new[] { "patchFile1", "patchFile2" }, packs.Select(p => p.name));
+                Assert.Equal(new[] { "patchFile1", "patchFile2", "patchFile3", "patchFile4" }, packs.Select(p => p.name));
                 Assert.Equal(new[] { "path", "noteFile", "Sketch" }, packs[1].subNodes.Select(s => s.name));
                 Assert.Equal("pack2.zip", packs[1].subNodes[0].value);
                 Assert.Equal("200", packs[1].subNodes[0].attribute["size"]);
                 Assert.Equal("sketch 2", packs[1].subNodes[2].value);
+
+                MasterNode packsNode = read.FindPatchNodeInfo("packs");
+                SubNode sketch = packsNode.parentNodes[3].subNodes[2];
+                sketch.value = "sketch 4, changed";
+                packsNode.parentNodes[3].subNodes[2] = sketch;
+                Assert.True(read.ModifyComptNodeInfo(packsNode));
+                Assert.Equal("sketch 4, changed", read.FindSubNodesInfo("packs/patchFile4/Sketch").value);
+            }
+        }
+
+        [Fact]
+        public void PatchList_FindsAndModifiesItsNodesByTheirPaths()
+        {
+            using (TempDir dir = new TempDir())
+            {
+                string file = System.IO.Path.Combine(dir.Path, UpdateCommFile.UPDATE_FILES[0]);
+                PatchList list = new PatchList(file);
+                list.AddBaseMasterInfo();
+                Assert.True(list.AddElementInfo(list.header));
+                list.wareInfo.value = "iFlow";
+                list.AddSorftwareInfo();
+                Assert.True(list.AddElementInfo(list.sorftware));
+                for (int i = 1; i <= 3; i++)
+                {
+                    list.InitPatchFileInfo();
+                    list.patchInfo.value = "p" + i + ".zip";
+                    list.AddPatchFileInfo(i);
+                    list.AddPatchFile((ParentNode)list.PatchFile.Clone());
+                }
+                Assert.True(list.AddElementComponent(list.patchs));
+                Assert.Equal("iFlow", list.FindSubNodesInfo(list.wareInfo.nodePath).value);
+                list.masterInfo.attribute["id"] = "7";
+                Assert.True(list.ModifyAttributeInfo(list.masterInfo));
+
+                PatchList read = new PatchList();
+                read.FilePath = file;
+                Assert.Equal("7", read.FindSubNodesInfo(read.masterInfo.nodePath).attribute["id"]);
+                MasterNode patchs = read.FindPatchNodeInfo("Patchs");
+                SubNode note = patchs.parentNodes[2].subNodes[1];
+                note.value = "third";
+                patchs.parentNodes[2].subNodes[1] = note;
+                Assert.True(read.ModifyComptNodeInfo(patchs));
+                Assert.Equal("third", read.FindSubNodesInfo("Patchs/PatchFile3/PatchNote").value);
             }
         }
 
@@ -131,11 +182,11 @@ namespace UpgradeCollector.Tests
         {
             string[] entries =
             {
-                "<file employeeName=\"2.3.15\" vornum=\"20315\" sn=\"1\" size=\"100\" url=\"u1\" time=\"20240101 10:00:00\" trial=\"false\" sha1=\"a\">setup-2.3.15.exe</file><desc url=\"n1\" /><content>old</content>",
-                "<file employeeName=\"2.4.0\" vornum=\"20400\" sn=\"3\" size=\"300\" url=\"u3\" time=\"20240301 10:00:00\" trial=\"false\" sha1=\"c\">setup-2.4.0.exe</file><desc url=\"n3\" /><content>newest</content>",
-                "<file employeeName=\"2.3.16\" vornum=\"20316\" sn=\"2\" size=\"200\" url=\"u2\" time=\"20240201 10:00:00\" sha1=\"b\">setup-2.3.16.zip</file><desc url=\"n2\" /><content>middle</content>",
-                "<file employeeName=\"2.5.0\" vornum=\"20500\" sn=\"5\" size=\"500\" url=\"u5\" time=\"20240501 10:00:00\" trial=\"true\" sha1=\"e\">trial-2.5.0.exe</file>",
-                "<file employeeName=\"2.1.0\" vornum=\"20100\" sn=\"4\" size=\"400\" url=\"u4\" time=\"20231201 10:00:00\" trial=\"true\" sha1=\"d\">trial-2.1.0.exe</file>",
+                "<file ver=\"2.3.15\" vornum=\"20315\" sn=\"1\" size=\"100\" url=\"u1\" time=\"20240101 10:00:00\" trial=\"false\" sha1=\"a\">setup-2.3.15.exe</file><desc url=\"n1\" /><content>old</content>",
+                "<file ver=\"2.4.0\" vornum=\"20400\" sn=\"3\" size=\"300\" url=\"u3\" time=\"20240301 10:00:00\" trial=\"false\" sha1=\"c\">setup-2.4.0.exe</file><desc url=\"n3\" /><content>newest</content>",
+                "<file ver=\"2.3.16\" vornum=\"20316\" sn=\"2\" size=\"200\" url=\"u2\" time=\"20240201 10:00:00\" sha1=\"b\">setup-2.3.16.zip</file><desc url=\"n2\" /><content>middle</content>",
+                "<file ver=\"2.5.0\" vornum=\"20500\" sn=\"5\" size=\"500\" url=\"u5\" time=\"20240501 10:00:00\" trial=\"true\" sha1=\"e\">trial-2.5.0.exe</file>",
+                "<file ver=\"2.1.0\" vornum=\"20100\" sn=\"4\" size=\"400\" url=\"u4\" time=\"20231201 10:00:00\" trial=\"true\" sha1=\"d\">trial-2.1.0.exe</file>",
             };
             string file = dir.File("packs.xml", "<package><packs>" +
                 string.Concat(entries.Select((e, i) => "<pack" + i + ">" + e + "</pack" + i + ">")) + "</packs></package>");

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UpgradeCollector.Function;
 using Xunit;
@@ -38,6 +39,22 @@ namespace UpgradeCollector.Tests
                 PKGCompressor.UnzipFile(Path.Combine(dir.Path, "beside", "folder1.zip"));
                 AssertSameBytes(a, Path.Combine(dir.Path, "beside", "src", "a.txt"));
                 AssertSameBytes(b, Path.Combine(dir.Path, "beside", "src", "sub", "b.txt"));
+            }
+        }
+
+        [Fact]
+        public void ZipAndUnzipFailures_ReachTheCaller()
+        {
+            using (TempDir dir = new TempDir())
+            {
+                string zip = Path.Combine(dir.Path, "out.zip");
+                Assert.Throws<DirectoryNotFoundException>(() => PKGCompressor.GenerateZipFileFromFolder(Path.Combine(dir.Path, "missing"), zip));
+                Assert.Throws<FileNotFoundException>(() => PKGCompressor.UnzipFile(Path.Combine(dir.Path, "missing.zip"), Path.Combine(dir.Path, "out", "x")));
+
+                // A folder stands where the entry's file would be written.
+                PKGCompressor.GenerateZipFile(dir.File("src/text.txt", "text"), zip);
+                Directory.CreateDirectory(Path.Combine(dir.Path, "text.txt"));
+                Assert.ThrowsAny<Exception>(() => PKGCompressor.UnzipFile(zip));
             }
         }
 

@@ -14,7 +14,7 @@ namespace UpgradeCollector.Function
             // throwing.
             try
             {
-                FileStream file = new FileStream(fileName, System.IO.FileMode.Open);
+                FileStream file = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 MD5 md5 = new MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);
                 file.Close();
@@ -48,7 +48,7 @@ namespace UpgradeCollector.Function
         /// </summary>
         public static string GetSHA1HashFromFile(string fileName, bool blockletter)
         {
-            FileStream file = new FileStream(fileName, System.IO.FileMode.Open);
+            FileStream file = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             SHA1 sha1 = new SHA1CryptoServiceProvider();
             byte[] retVal = sha1.ComputeHash(file);
             file.Close();

@@ -37,9 +37,7 @@ namespace UpgradeCollector.Function
             list.AddElementInfo(sorftware);
 
 
-            // This tests the shared list's count, not the patchInfos argument, so a non-empty
-            // argument writes no patch entries while the shared list is empty.
-            if (UpdateInfoSys.Instance.PatchInfos.Count > 0)
+            if (patchInfos.Count > 0)
             {
                 int i = 0;
                 foreach (PatchInfo patchInfo in patchInfos)
@@ -142,8 +140,8 @@ namespace UpgradeCollector.Function
             DirectoryInfo srcInfo = new DirectoryInfo(srcDir);
             DirectoryInfo destInfo = new DirectoryInfo(destDir);
             // A destination inside the source is refused so the copy cannot recurse into its own
-            // output; the test is a plain prefix match, so "C:\a" also refuses "C:\ab".
-            if (destInfo.FullName.StartsWith(srcInfo.FullName, StringComparison.CurrentCultureIgnoreCase))
+            // output; both paths end in a separator, so "C:\a" still allows "C:\ab".
+            if ((destInfo.FullName.TrimEnd('\\', '/') + Path.DirectorySeparatorChar).StartsWith(srcInfo.FullName.TrimEnd('\\', '/') + Path.DirectorySeparatorChar, StringComparison.CurrentCultureIgnoreCase))
             {
                 return false;
             }

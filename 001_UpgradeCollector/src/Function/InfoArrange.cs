@@ -628,9 +628,9 @@ namespace UpgradeCollector.Function
                         if (subNode.name.Equals("file"))
                         {
                             result.FileName = subNode.value;
-                            if (subNode.attribute.ContainsKey("employeeName"))
+                            if (subNode.attribute.ContainsKey("ver"))
                             {
-                                result.Ver = subNode.attribute["employeeName"];
+                                result.Ver = subNode.attribute["ver"];
                             }
                             if (subNode.attribute.ContainsKey("vornum"))
                             {
@@ -806,19 +806,19 @@ namespace UpgradeCollector.Function
             string br = "\r\n";
             resultInfo = resultInfo + "最新升级包版本号为:" + majorVersion + "." + secondVersion + "(目前该升级包最新版本号为:" + newwareVersion + br;
             float upSize = 0F;
-            if (upgradePackSize > 1073741824)
+            if (upgradePackSize >= 1073741824)
             {
                 // For example 3221225472 bytes gives 3.00GB; sizes are shown with two decimals
                 // except plain bytes.
                 upSize = upgradePackSize / 1024F / 1024F / 1024F;
                 resultInfo = resultInfo + Resources.infoSummarizeUpdatePack_LengthStr + " " + upSize.ToString("0.00") + "GB" + br;
             }
-            else if (upgradePackSize < 1073741824 && upgradePackSize > 1048576)
+            else if (upgradePackSize < 1073741824 && upgradePackSize >= 1048576)
             {
                 upSize = upgradePackSize / 1024F / 1024F;
                 resultInfo = resultInfo + Resources.infoSummarizeUpdatePack_LengthStr + " " + upSize.ToString("0.00") + "MB" + br;
             }
-            else if (upgradePackSize < 1048576 && upgradePackSize > 1024)
+            else if (upgradePackSize < 1048576 && upgradePackSize >= 1024)
             {
                 upSize = upgradePackSize / 1024F;
                 resultInfo = resultInfo + Resources.infoSummarizeUpdatePack_LengthStr + " " + upSize.ToString("0.00") + "KB" + br;
@@ -853,17 +853,17 @@ namespace UpgradeCollector.Function
         {
             string resultInfo = string.Empty;
             float upSize = 0F;
-            if (size > 1073741824)
+            if (size >= 1073741824)
             {
                 upSize = size / 1024F / 1024F / 1024F;
                 resultInfo = upSize.ToString("0.00") + "GB";
             }
-            else if (size < 1073741824 && size > 1048576)
+            else if (size < 1073741824 && size >= 1048576)
             {
                 upSize = size / 1024F / 1024F;
                 resultInfo = upSize.ToString("0.00") + "MB";
             }
-            else if (size < 1048576 && size > 1024)
+            else if (size < 1048576 && size >= 1024)
             {
                 upSize = size / 1024F; 
                 resultInfo = upSize.ToString("0.00") + "KB";

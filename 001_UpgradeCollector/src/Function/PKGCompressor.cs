@@ -128,6 +128,7 @@ namespace UpgradeCollector.Function
 			catch (Exception ex)
 			{
 				string message = ex.Message;
+				throw;
 			}
 		}
 
@@ -160,14 +161,16 @@ namespace UpgradeCollector.Function
 		{
 			try
 			{
-				ZipFile zipFile = ZipFile.Create(zipedFilename);
-				zipFile.BeginUpdate();
-				// The base is the parent of folderToZip, so the archive's root entry is the folder
-				// itself. folderToZip must contain a backslash, otherwise Substring(0, -1) throws
-				// and the method returns false.
-				PKGCompressor.addDirectoryToFile(zipFile, folderToZip.Substring(0, folderToZip.LastIndexOf('\\')), folderToZip);
-				zipFile.CommitUpdate();
-				zipFile.Close();
+				using (ZipFile zipFile = ZipFile.Create(zipedFilename))
+				{
+					zipFile.BeginUpdate();
+					// The base is the parent of folderToZip, so the archive's root entry is the folder
+					// itself. folderToZip must contain a backslash, otherwise Substring(0, -1) throws
+					// and the method returns false.
+					PKGCompressor.addDirectoryToFile(zipFile, folderToZip.Substring(0, folderToZip.LastIndexOf('\\')), folderToZip);
+					zipFile.CommitUpdate();
+					zipFile.Close();
+				}
 			}
 			catch (Exception ex)
 			{
@@ -392,6 +395,7 @@ namespace UpgradeCollector.Function
 			catch (Exception ex)
 			{
 				string message = ex.Message;
+				throw;
 			}
 		}
 
@@ -408,16 +412,18 @@ namespace UpgradeCollector.Function
 			string text = path.Substring(0, path.LastIndexOf('/'));
 			ZipEntry zipEntry = null;
 			ZipInputStream zipInputStream = null;
-			zipInputStream = new ZipInputStream(File.OpenRead(path));
-			while ((zipEntry = zipInputStream.GetNextEntry()) != null)
+			using (zipInputStream = new ZipInputStream(File.OpenRead(path)))
 			{
-				PKGCompressor.unzipFile(zipEntry, zipInputStream, text);
-				num++;
-				// With num2 set to 1, the method sleeps 20 ms after every entry.
-				bool flag = num % num2 == 0;
-				if (flag)
+				while ((zipEntry = zipInputStream.GetNextEntry()) != null)
 				{
-					Thread.Sleep(20);
+					PKGCompressor.unzipFile(zipEntry, zipInputStream, text);
+					num++;
+					// With num2 set to 1, the method sleeps 20 ms after every entry.
+					bool flag = num % num2 == 0;
+					if (flag)
+					{
+						Thread.Sleep(20);
+					}
 				}
 			}
 			try
@@ -469,26 +475,29 @@ namespace UpgradeCollector.Function
 						{
 							Directory.CreateDirectory(directoryName);
 						}
-						fileStream = File.Create(text);
-						int num = 2048;
-						byte[] array = new byte[2048];
-						while (true)
+						using (fileStream = File.Create(text))
 						{
-							num = zipStream.Read(array, 0, array.Length);
-							bool flag6 = num <= 0;
-							if (flag6)
+							int num = 2048;
+							byte[] array = new byte[2048];
+							while (true)
 							{
-								break;
+								num = zipStream.Read(array, 0, array.Length);
+								bool flag6 = num <= 0;
+								if (flag6)
+								{
+									break;
+								}
+								fileStream.Write(array, 0, num);
 							}
-							fileStream.Write(array, 0, num);
+							fileStream.Close();
 						}
-						fileStream.Close();
 					}
 				}
 			}
 			catch (Exception ex)
 			{
 				string message = ex.Message;
+				throw;
 			}
 		}
 

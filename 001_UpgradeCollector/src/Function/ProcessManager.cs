@@ -49,18 +49,25 @@ namespace UpgradeCollector.Function
 			{
 				Process[] process = ProcessManager.GetProcess(processName);
 				bool flag = process != null && process.Length > 0;
+				bool killed = true;
 				if (flag)
 				{
 					Process[] array = process;
 					for (int i = 0; i < array.Length; i++)
 					{
-						// The loop stops at the first Kill that throws, for example for a process
-						// that is already gone or access denied. Later processes are left running,
-						// and the method returns false.
-						array[i].Kill();
+						// A Kill that throws, for example for a process that is already gone or
+						// access denied, does not stop the others; the method then returns false.
+						try
+						{
+							array[i].Kill();
+						}
+						catch (Exception)
+						{
+							killed = false;
+						}
 					}
 				}
-				return true;
+				return killed;
 			}
 			catch (Exception ex)
 			{

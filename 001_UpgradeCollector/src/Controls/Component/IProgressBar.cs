@@ -39,8 +39,10 @@ namespace UpgradeCollector.Controls.Component
 
             Pen pen = new Pen(Color.Gray, 1);
             e.Graphics.DrawRectangle(pen, rec);
+            pen.Dispose();
 
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), 1, 1, rec.Width - 1, rec.Height - 1);
+            using (SolidBrush back = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(back, 1, 1, rec.Width - 1, rec.Height - 1);
             rec.Height -= 1;
             // The fill width is the value's share of the inner width. For example, width 199 with
             // Value 50 and Maximum 100 gives 98. A Maximum of 0 divides by zero, which gives NaN
@@ -50,6 +52,7 @@ namespace UpgradeCollector.Controls.Component
             brush = new SolidBrush(Color.Gray);
 
             e.Graphics.FillRectangle(brush, 1, 1, rec.Width, rec.Height);
+            brush.Dispose();
         }
     }
 }

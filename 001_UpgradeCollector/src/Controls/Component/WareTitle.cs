@@ -16,6 +16,7 @@ namespace UpgradeCollector.Controls.Component
             // right, filling the line panel.
             System.Drawing.Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(doline_Title.ClientRectangle, startColor, endColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
             g.FillRectangle(brush, doline_Title.ClientRectangle);
+            brush.Dispose();
         }
         public void SetTitle(string title)
         {

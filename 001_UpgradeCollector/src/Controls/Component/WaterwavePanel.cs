@@ -97,6 +97,7 @@ namespace UpgradeCollector.Controls.Component
             Graphics graphics = Graphics.FromImage(bmpImage);
             graphics.Clear(Color.White);
             graphics.Dispose();
+            ImageBitmap = bmpImage;
 		}
 
 		/// <summary>
@@ -111,7 +112,7 @@ namespace UpgradeCollector.Controls.Component
 		#region Base Class Overrides
 
 		/// <summary>
-		/// Releases the lock that the ImageBitmap setter keeps on the source bitmap.
+		/// Releases a lock still held on the source bitmap; the ImageBitmap setter releases its own.
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
@@ -339,9 +340,11 @@ namespace UpgradeCollector.Controls.Component
 				Buffer = new short[ImageWidth, ImageHeight, 2];
 				WaterImage = new byte[Width * Height * 4];
 
-				// The bitmap stays locked until Dispose.
+				// The bitmap is locked only while its pixels are copied, so Paint can clone it.
 				ImageData = bmpImage.LockBits(new System.Drawing.Rectangle(0, 0, Width, Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				Marshal.Copy(ImageData.Scan0, WaterImage, 0, Width * Height * 4);
+				bmpImage.UnlockBits(ImageData);
+				ImageData = null;
 			}
 		}
 

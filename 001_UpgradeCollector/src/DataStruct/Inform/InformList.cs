@@ -84,7 +84,7 @@ namespace UpgradeCollector.DataStruct.Inform
         public void InitMasterInfo()
         {
             masterInfo.name = "UpdaterURL";
-            masterInfo.nodePath = "UpgdInfo/Header/UpdaterURL";
+            masterInfo.nodePath = "Header/UpdaterURL";
             masterInfo.value = Resources.LAUNCHERUPLOADURL;
 
             // Always gives the node empty title and type attributes, so a write puts both
@@ -104,19 +104,19 @@ namespace UpgradeCollector.DataStruct.Inform
             // Must run before AddNoticeInfo, which adds to Notices.subNodes; the constructor never
             // calls this method.
             Notices.name = "Notice";
-            Notices.nodePath = "UpgdInfo/Informs/Notice";
+            Notices.nodePath = "Informs/Notice";
             Notices.subNodes = new List<SubNode>();
             Notices.attribute = new Dictionary<string, string>();
 
             noticeTitle.name = "NoticeTitle";
-            noticeTitle.nodePath = "UpgdInfo/Informs/Notice/NoticeTitle";
+            noticeTitle.nodePath = "/NoticeTitle";
             noticeTitle.value = "";
             noticeTitle.attribute = new Dictionary<string, string>();
             noticeTitle.attribute.Add("keyWords", "");
 
 
             noticeContent.name = "NoticeContent";
-            noticeContent.nodePath = "UpgdInfo/Informs/Notice/NoticeContent";
+            noticeContent.nodePath = "/NoticeContent";
             noticeContent.value = "";
             noticeContent.attribute = new Dictionary<string, string>();
         }
@@ -140,10 +140,9 @@ namespace UpgradeCollector.DataStruct.Inform
             Notices.name = Notices.name + num;
             Notices.nodePath = Notices.nodePath + num;
 
-            // The full notice path is joined in front of a path that is already full, giving
-            // "UpgdInfo/Informs/Notice1UpgdInfo/Informs/Notice/NoticeTitle". AddElementComponent
-            // keeps only the text after the last slash, so the element it writes is still
-            // NoticeTitle.
+            // The notice path is joined in front of the child's own step, giving
+            // "Informs/Notice1/NoticeTitle", which the Modify, Delete and Find methods resolve from
+            // UpgdInfo. AddElementComponent keeps only the text after the last slash.
             noticeTitle.nodePath = Notices.nodePath + noticeTitle.nodePath;
 
             // If SubNode is a struct, the list gets a copy, and later changes to noticeTitle do
@@ -180,6 +179,7 @@ namespace UpgradeCollector.DataStruct.Inform
                 }
                 else
                 {
+                    InitXMLDocFile();
                     CreateFile();
                 }
             }
@@ -230,7 +230,8 @@ namespace UpgradeCollector.DataStruct.Inform
         public bool CreateFile()
         {
             // If doc already has a declaration or root element, the AppendChild calls throw. The
-            // method then returns false and nothing is saved.
+            // method then returns false and nothing is saved. The FilePath setter starts a new doc
+            // first.
             try
             {
                 //加入XML的声明段落
@@ -274,7 +275,7 @@ namespace UpgradeCollector.DataStruct.Inform
                     {
                         string nodePath = subNode.nodePath;
                         // Only the last path step becomes the element name:
-                        // "UpgdInfo/Header/UpdaterURL" gives UpdaterURL. A path without a slash is
+                        // "Header/UpdaterURL" gives UpdaterURL. A path without a slash is
                         // used whole.
                         if (nodePath.Contains('/'))
                         {
@@ -305,13 +306,13 @@ namespace UpgradeCollector.DataStruct.Inform
                 }
 
                 // The new element is attached under the root and saved only when a path is set.
-                // Otherwise true is still returned even though the document is unchanged.
+                // Otherwise false is returned, since the document is unchanged.
                 if (filePath != null)
                 {
                     doc.DocumentElement.AppendChild(root);
                     doc.Save(filePath);
                 }
-                return true;
+                return filePath != null;
             }
             catch (Exception ex)
             {
@@ -402,7 +403,7 @@ namespace UpgradeCollector.DataStruct.Inform
                     doc.DocumentElement.AppendChild(root);
                     doc.Save(filePath);
                 }
-                return true;
+                return filePath != null;
             }
             catch (Exception ex)
             {
@@ -620,9 +621,8 @@ namespace UpgradeCollector.DataStruct.Inform
         {
             try
             {
-                // The count only rises when a parent's attributes are written and its subnode
-                // count differs from the count so far. subCount is never read, and a null
-                // parent.subNodes throws and returns false.
+                // The count only rises when a parent's attributes are written and all of its
+                // subnodes were written too.
                 if (compt.parentNodes != null && compt.parentNodes.Count > 0)
                 {
                     int count = 0;
@@ -630,9 +630,9 @@ namespace UpgradeCollector.DataStruct.Inform
                     {
                         if (ModifyAttributeInfo(parent))
                         {
+                            int subCount = 0;
                             if (parent.subNodes != null && parent.subNodes.Count > 0)
                             {
-                                int subCount = 0;
                                 foreach (SubNode subNode in parent.subNodes)
                                 {
                                     if (ModifyNodeInfo(subNode))
@@ -644,10 +644,9 @@ namespace UpgradeCollector.DataStruct.Inform
                                     }
                                 }
                             }
-                            // When a parent's subnode count equals the parents counted so far, the
-                            // loop stops early and the total no longer matches, so the method
-                            // returns false.
-                            if (parent.subNodes.Count == count)
+                            // When a subnode of this parent was not written, the loop stops and the
+                            // total no longer matches, so the method returns false.
+                            if (parent.subNodes != null && parent.subNodes.Count != subCount)
                             {
                                 break;
                             }

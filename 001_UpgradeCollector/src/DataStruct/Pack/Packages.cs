@@ -39,7 +39,7 @@ namespace UpgradeCollector.DataStruct.Pack
         public string FilePath
         {
             // Setting the path loads the file if it exists and otherwise writes a new manifest.
-            // Either way the document is replaced or extended immediately.
+            // Either way the document is replaced immediately.
             get { return _wjlj; }
             set
             {
@@ -50,6 +50,7 @@ namespace UpgradeCollector.DataStruct.Pack
                 }
                 else
                 {
+                    InitXMLDocFile();
                     CreateFile();
                 }
             }
@@ -322,7 +323,7 @@ namespace UpgradeCollector.DataStruct.Pack
                 }
 
                 // If no path is set, the element is built but is neither attached to the root nor
-                // saved. The call still returns true.
+                // saved, and the call returns false.
                 if (_wjlj != null)
                 {
                     // If there is no root element, DocumentElement is null. The exception is
@@ -331,7 +332,7 @@ namespace UpgradeCollector.DataStruct.Pack
                     doc.Save(_wjlj);
                 }
 
-                return true;
+                return _wjlj != null;
             }
             catch (Exception ex)
             {
@@ -419,7 +420,7 @@ namespace UpgradeCollector.DataStruct.Pack
                     doc.Save(_wjlj);
                 }
 
-                return true;
+                return _wjlj != null;
             }
             catch (Exception ex)
             {
@@ -634,12 +635,12 @@ namespace UpgradeCollector.DataStruct.Pack
                     foreach (ParentNode pNode in compt.parentNodes)
                     {
                         // The parent's attributes are saved before its children. The sub node
-                        // results are counted in j, which does not affect the return value.
+                        // results are counted in j, and the parent counts only when all succeed.
                         if (ModifyAttributeInfo(pNode))
                         {
+                            int j = 0;
                             if (pNode.subNodes != null && pNode.subNodes.Count > 0)
                             {
-                                int j = 0;
                                 foreach (SubNode snode in pNode.subNodes)
                                 {
                                     //修改节点值与属性
@@ -649,15 +650,14 @@ namespace UpgradeCollector.DataStruct.Pack
                                     }
                                 }
                             }
-                            // This compares the child count with the index of parents processed so
-                            // far. When they match, the loop stops early.
-                            if (pNode.subNodes.Count == i)
+                            // When a sub node of this parent was not written, the loop stops early.
+                            if (pNode.subNodes != null && pNode.subNodes.Count != j)
                             {
-                                break;//匹配到对应补丁包跳出循环
+                                break;//补丁包子节点未全部修改,跳出循环
                             }
                             else
                             {
-                                i++;//匹配不到对应序列的补丁包,进入下一循环
+                                i++;//补丁包修改完成,进入下一循环
                             }
                         }
                     }

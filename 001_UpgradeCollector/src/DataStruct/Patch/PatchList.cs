@@ -78,7 +78,7 @@ namespace UpgradeCollector.DataStruct.Patch
         public void InitMasterInfo()
         {
             masterInfo.name = "Master";
-            masterInfo.nodePath = "/Header/Master";
+            masterInfo.nodePath = "Header/Master";
             // The text comes from the resource file, so whatever it holds is written as the Master
             // element's text.
             masterInfo.value = Properties.Resources.MasterName;
@@ -92,8 +92,8 @@ namespace UpgradeCollector.DataStruct.Patch
         {            
             wareInfo.name = "Sorftware";
             // Only the last segment, "Sorftware", becomes the element name. This gives
-            // Root/Sorftware/Sorftware.
-            wareInfo.nodePath = "/Sorftware/Sorftware";
+            // Root/Sorftware/Sorftware, and the path finds it again from Root.
+            wareInfo.nodePath = "Sorftware/Sorftware";
             wareInfo.value = "";
             wareInfo.attribute = new Dictionary<string, string>();
             wareInfo.attribute.Add("type", Properties.Resources.PatchType);
@@ -178,6 +178,7 @@ namespace UpgradeCollector.DataStruct.Patch
                 }
                 else
                 {
+                    InitXMLDocFile();
                     CreateFile();
                 }
             }
@@ -248,7 +249,7 @@ namespace UpgradeCollector.DataStruct.Patch
                     {
                         string nodePath = subNode.nodePath;
                         // Only the last path segment is used as the child's element name. For
-                        // example "/Header/Master" becomes "Master".
+                        // example "Header/Master" becomes "Master".
                         if (nodePath.Contains('/'))
                         {
                             string[] substrs = nodePath.Split('/');
@@ -280,7 +281,7 @@ namespace UpgradeCollector.DataStruct.Patch
                 }
 
                 // The element is attached and saved only when a file path is known. Otherwise the
-                // built element is dropped and the method still returns true.
+                // built element is dropped and the method returns false.
                 if (filePath != null)
                 {
                     // Attaches under Root, which CreateFile or Load must have created. If there is
@@ -288,7 +289,7 @@ namespace UpgradeCollector.DataStruct.Patch
                     doc.DocumentElement.AppendChild(mnodeOfxmlNode);
                     doc.Save(filePath);
                 }
-                return true;
+                return filePath != null;
             }
             catch (Exception e)
             {
@@ -376,7 +377,7 @@ namespace UpgradeCollector.DataStruct.Patch
                     doc.DocumentElement.AppendChild(masterNodeParent);
                     doc.Save(filePath);
                 }
-                return true;
+                return filePath != null;
             }
             catch (Exception e)
             {
@@ -567,9 +568,9 @@ namespace UpgradeCollector.DataStruct.Patch
                         // so the method then returns false.
                         if (!ModifyAttributeInfo(parentNode))
                             continue;
+                        int count1 = 0;
                         if (parentNode.subNodes != null && parentNode.subNodes.Count > 0)
                         {
-                            int count1 = 0;
                             foreach (SubNode subNode in parentNode.subNodes)
                             {
                                 if (ModifyNodeInfo(subNode))
@@ -580,7 +581,9 @@ namespace UpgradeCollector.DataStruct.Patch
                                 }
                             }
                         }
-                        if (parentNode.subNodes.Count == count)
+                        // A SubNode that cannot be written stops the loop, so the method then
+                        // returns false.
+                        if (parentNode.subNodes != null && parentNode.subNodes.Count != count1)
                             break;
                         count++;
                     }
