@@ -411,8 +411,7 @@ namespace UpgradeCollector.Function
 			// makes LastIndexOf return -1, and Substring then throws.
 			string text = path.Substring(0, path.LastIndexOf('/'));
 			ZipEntry zipEntry = null;
-			ZipInputStream zipInputStream = null;
-			using (zipInputStream = new ZipInputStream(File.OpenRead(path)))
+			using (ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(path)))
 			{
 				while ((zipEntry = zipInputStream.GetNextEntry()) != null)
 				{
@@ -425,14 +424,6 @@ namespace UpgradeCollector.Function
 						Thread.Sleep(20);
 					}
 				}
-			}
-			try
-			{
-				zipInputStream.Close();
-			}
-			catch (Exception ex)
-			{
-				string message = ex.Message;
 			}
 		}
 
