@@ -24,7 +24,7 @@ namespace UpgradeCollector.Tests
                 PKGCompressor.SetCompressLevel(9);
                 PKGCompressor.GenerateZipFile(a, Path.Combine(dir.Path, "one.zip"));
                 PKGCompressor.GenerateZipFileFromFolder(src, Path.Combine(dir.Path, "folder.zip"));
-                Assert.True(PKGCompressor.GenerateZipFileFromFolder1(src.Replace('/', '\\'), Path.Combine(dir.Path, "folder1.zip")));
+                Assert.True(PKGCompressor.GenerateZipFileFromFolderKeepSrcDirName(src.Replace('/', '\\'), Path.Combine(dir.Path, "folder1.zip")));
 
                 // UnzipFile(zip, savePath) writes into savePath's parent folder.
                 PKGCompressor.UnzipFile(Path.Combine(dir.Path, "one.zip"), Path.Combine(dir.Path, "out-one", "x"));

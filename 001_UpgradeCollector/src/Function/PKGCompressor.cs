@@ -4,7 +4,6 @@ using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 
@@ -22,11 +21,9 @@ namespace UpgradeCollector.Function
 
 		public static PKGCompressor Instance
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				bool flag = PKGCompressor._instance == null;
-				if (flag)
+				if (PKGCompressor._instance == null)
 				{
 					PKGCompressor._instance = new PKGCompressor();
 				}
@@ -34,20 +31,17 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private PKGCompressor()
 		{
 			// Default level is 6 on SharpZipLib's scale of 0 to 9.
 			this._compressLevel = 6;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SetCompressLevel(int level)
 		{
 			PKGCompressor.Instance._compressLevel = level;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void GenerateZipFile(string fileToZip, string zipedFilename)
 		{
 			using (FileStream fileStream = File.Create(zipedFilename))
@@ -63,9 +57,9 @@ namespace UpgradeCollector.Function
 					};
 					zipOutputStream.PutNextEntry(entry);
 					byte[] buffer = new byte[4096];
-					using (FileStream fileStream2 = File.OpenRead(fileToZip))
+					using (FileStream sourceStream = File.OpenRead(fileToZip))
 					{
-						StreamUtils.Copy(fileStream2, zipOutputStream, buffer);
+						StreamUtils.Copy(sourceStream, zipOutputStream, buffer);
 					}
 					zipOutputStream.CloseEntry();
 					// Turning off stream ownership keeps Close from closing fileStream. The outer
@@ -77,7 +71,6 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void GenerateZipFileFromFolder(string folderToZip, string zipedFilename)
 		{
 			try
@@ -93,28 +86,27 @@ namespace UpgradeCollector.Function
 						int count = allFilenamesFromFolder.Count;
 						for (int i = 0; i < count; i++)
 						{
-							string text = allFilenamesFromFolder[i];
+							string fileName = allFilenamesFromFolder[i];
 							// Skips the output archive itself when it lies inside the folder being
 							// zipped. This only works when both paths are written the same way,
 							// since the comparison is an exact string match.
-							bool flag = !text.Equals(zipedFilename);
-							if (flag)
+							if (!fileName.Equals(zipedFilename))
 							{
-								FileInfo fileInfo = new FileInfo(text);
+								FileInfo fileInfo = new FileInfo(fileName);
 								folderToZip = PKGCompressor.TranslateBackSlash(folderToZip);
 								// The entry name is the path below folderToZip and keeps its
 								// leading separator. For example, root C:\a and file C:\a\b\c.txt
 								// give \b\c.txt.
-								ZipEntry entry = new ZipEntry(PKGCompressor.GetRelativePath(folderToZip, text))
+								ZipEntry entry = new ZipEntry(PKGCompressor.GetRelativePath(folderToZip, fileName))
 								{
 									DateTime = fileInfo.LastWriteTime,
 									Size = fileInfo.Length
 								};
 								zipOutputStream.PutNextEntry(entry);
-								using (FileStream fileStream2 = File.OpenRead(text))
+								using (FileStream sourceStream = File.OpenRead(fileName))
 								{
 									byte[] buffer = new byte[4096];
-									StreamUtils.Copy(fileStream2, zipOutputStream, buffer);
+									StreamUtils.Copy(sourceStream, zipOutputStream, buffer);
 								}
 								zipOutputStream.CloseEntry();
 							}
@@ -132,32 +124,29 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void addDirectoryToFile(ZipFile zf, string basicpath, string dir)
 		{
 			// Entry names are taken relative to basicpath, so entries include the top folder's own
 			// name.
-			string text = dir.Substring(basicpath.Length);
-			bool flag = text.Length > 0;
-			if (flag)
+			string entryName = dir.Substring(basicpath.Length);
+			if (entryName.Length > 0)
 			{
-				zf.AddDirectory(text);
+				zf.AddDirectory(entryName);
 			}
 			string[] files = Directory.GetFiles(dir);
-			foreach (string text2 in files)
+			foreach (string file in files)
 			{
-				text = text2.Substring(basicpath.Length);
-				zf.Add(text2, text);
+				entryName = file.Substring(basicpath.Length);
+				zf.Add(file, entryName);
 			}
 			string[] directories = Directory.GetDirectories(dir);
-			foreach (string text3 in directories)
+			foreach (string subDir in directories)
 			{
-				PKGCompressor.addDirectoryToFile(zf, basicpath, text3);
+				PKGCompressor.addDirectoryToFile(zf, basicpath, subDir);
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static bool GenerateZipFileFromFolder1(string folderToZip, string zipedFilename)
+		public static bool GenerateZipFileFromFolderKeepSrcDirName(string folderToZip, string zipedFilename)
 		{
 			try
 			{
@@ -180,36 +169,30 @@ namespace UpgradeCollector.Function
 			return true;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string GetRelativePath(string rootFolder, string filename)
 		{
 			// Both checks are case-sensitive and ordinal-culture prefix tests. A path that differs
 			// only in case or slash style is rejected.
-			bool flag = filename.Length < rootFolder.Length;
-			if (flag)
+			if (filename.Length < rootFolder.Length)
 			{
 				throw new Exception(string.Format("文件名[{0}]包含的路径[{1}]超出根目录下的路径", filename, rootFolder));
 			}
-			bool flag2 = !filename.StartsWith(rootFolder);
-			if (flag2)
+			if (!filename.StartsWith(rootFolder))
 			{
 				throw new Exception(string.Format("文件名[{0}]不包含根目录路径[{1}]", filename, rootFolder));
 			}
 			return filename.Remove(0, rootFolder.Length);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string TranslateBackSlash(string originalPath)
 		{
 			originalPath = originalPath.Replace("/", "\\");
 			return originalPath;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<string> GetAllFilenamesFromFolder(string rootFolder)
 		{
-			bool flag = !Directory.Exists(rootFolder);
-			if (flag)
+			if (!Directory.Exists(rootFolder))
 			{
 				throw new DirectoryNotFoundException(string.Format("Directory not found : [{0}]", rootFolder));
 			}
@@ -220,120 +203,98 @@ namespace UpgradeCollector.Function
 		/// Recursion goes depth first: files in subfolders are listed before the files of root.
 		/// Returned paths use backslashes.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<string> GetAllFilenamesFromFolder(DirectoryInfo root)
 		{
 			List<string> list = new List<string>();
 			DirectoryInfo[] directories = root.GetDirectories();
-			int num = directories.Length;
-			bool flag = num != 0;
-			if (flag)
+			int count = directories.Length;
+			if (count != 0)
 			{
-				int num2 = 0;
+				int i = 0;
 				while (true)
 				{
-					int num3 = num2;
-					int num4 = num;
-					bool flag2 = num3 >= num4;
-					if (flag2)
+					if (i >= count)
 					{
 						break;
 					}
-					DirectoryInfo directoryInfo = directories[num2];
+					DirectoryInfo directoryInfo = directories[i];
 					list.AddRange(PKGCompressor.GetAllFilenamesFromFolder(directoryInfo));
-					num2++;
+					i++;
 				}
 			}
 			FileInfo[] files = root.GetFiles();
-			num = files.Length;
-			bool flag3 = num != 0;
-			if (flag3)
+			count = files.Length;
+			if (count != 0)
 			{
-				int num5 = 0;
+				int i = 0;
 				while (true)
 				{
-					int num6 = num5;
-					int num7 = num;
-					bool flag4 = num6 >= num7;
-					if (flag4)
+					if (i >= count)
 					{
 						break;
 					}
-					FileInfo fileInfo = files[num5];
+					FileInfo fileInfo = files[i];
 					list.Add(PKGCompressor.TranslateBackSlash(fileInfo.FullName));
-					num5++;
+					i++;
 				}
 			}
 			return list;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static long GetFolderSize(string folderPath)
 		{
-			bool flag = !Directory.Exists(folderPath);
-			if (flag)
+			if (!Directory.Exists(folderPath))
 			{
 				throw new DirectoryNotFoundException(string.Format("Directory not found : [{0}]", folderPath));
 			}
-			long num = 0L;
+			long size = 0L;
 			DirectoryInfo directoryInfo = new DirectoryInfo(folderPath);
 			DirectoryInfo[] directories = directoryInfo.GetDirectories();
-			int num2 = directories.Length;
-			bool flag2 = num2 != 0;
-			if (flag2)
+			int count = directories.Length;
+			if (count != 0)
 			{
-				int num3 = 0;
+				int i = 0;
 				while (true)
 				{
-					int num4 = num3;
-					int num5 = num2;
-					bool flag3 = num4 >= num5;
-					if (flag3)
+					if (i >= count)
 					{
 						break;
 					}
-					string fullName = directories[num3].FullName;
-					num += PKGCompressor.GetFolderSize(fullName);
-					num3++;
+					string fullName = directories[i].FullName;
+					size += PKGCompressor.GetFolderSize(fullName);
+					i++;
 				}
 			}
 			FileInfo[] files = directoryInfo.GetFiles();
-			num2 = files.Length;
-			bool flag4 = num2 != 0;
-			if (flag4)
+			count = files.Length;
+			if (count != 0)
 			{
-				int num6 = 0;
+				int i = 0;
 				while (true)
 				{
-					int num7 = num6;
-					int num8 = num2;
-					bool flag5 = num7 >= num8;
-					if (flag5)
+					if (i >= count)
 					{
 						break;
 					}
-					FileInfo fileInfo = files[num6];
-					num += fileInfo.Length;
-					num6++;
+					FileInfo fileInfo = files[i];
+					size += fileInfo.Length;
+					i++;
 				}
 			}
-			return num;
+			return size;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void UnzipFile(string zipFile, string savePath)
 		{
 			try
 			{
 				// Files are written into the parent folder of savePath, not into savePath itself.
 				string directoryName = Path.GetDirectoryName(savePath);
-				bool flag = !Directory.Exists(directoryName);
-				if (flag)
+				if (!Directory.Exists(directoryName))
 				{
 					Directory.CreateDirectory(directoryName);
 				}
-				bool flag2 = !directoryName.EndsWith("\\");
-				if (flag2)
+				if (!directoryName.EndsWith("\\"))
 				{
 					directoryName += "\\";
 				}
@@ -342,48 +303,43 @@ namespace UpgradeCollector.Function
 					ZipEntry nextEntry;
 					while ((nextEntry = zipInputStream.GetNextEntry()) != null)
 					{
-						string empty = string.Empty;
+						string entryDir = string.Empty;
 						string name = nextEntry.Name;
-						bool flag3 = !string.IsNullOrEmpty(name);
-						if (flag3)
+						if (!string.IsNullOrEmpty(name))
 						{
 							// Because name is non-empty here, a root-level entry gives "\\". The
 							// doubled separator still resolves inside directoryName.
-							empty = Path.GetDirectoryName(name) + "\\";
+							entryDir = Path.GetDirectoryName(name) + "\\";
 						}
 						string fileName = Path.GetFileName(name);
 						// Entries whose resolved path would leave the destination folder, for
 						// example through "..", are skipped.
-						if (!PKGCompressor.IsInsideFolder(directoryName, directoryName + empty + fileName))
+						if (!PKGCompressor.IsInsideFolder(directoryName, directoryName + entryDir + fileName))
 						{
 							continue;
 						}
-						bool flag4 = !Directory.Exists(directoryName + empty);
-						if (flag4)
+						if (!Directory.Exists(directoryName + entryDir))
 						{
-							Directory.CreateDirectory(directoryName + empty);
+							Directory.CreateDirectory(directoryName + entryDir);
 						}
-						bool flag5 = !string.IsNullOrEmpty(fileName);
-						if (flag5)
+						if (!string.IsNullOrEmpty(fileName))
 						{
-							bool flag6 = File.Exists(directoryName + empty + fileName);
-							if (flag6)
+							if (File.Exists(directoryName + entryDir + fileName))
 							{
-								File.Delete(directoryName + empty + fileName);
+								File.Delete(directoryName + entryDir + fileName);
 							}
-							using (FileStream fileStream = File.Create(directoryName + empty + fileName))
+							using (FileStream fileStream = File.Create(directoryName + entryDir + fileName))
 							{
-								int num = 2048;
-								byte[] array = new byte[2048];
+								int size = 2048;
+								byte[] buffer = new byte[size];
 								while (true)
 								{
-									num = zipInputStream.Read(array, 0, array.Length);
-									bool flag7 = num <= 0;
-									if (flag7)
+									size = zipInputStream.Read(buffer, 0, buffer.Length);
+									if (size <= 0)
 									{
 										break;
 									}
-									fileStream.Write(array, 0, num);
+									fileStream.Write(buffer, 0, size);
 								}
 								fileStream.Close();
 							}
@@ -399,27 +355,25 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void UnzipFile(string path)
 		{
-			int num = 0;
-			int num2 = 1;
+			int entryCount = 0;
+			int sleepInterval = 1;
 			// This changes the default code page for all later SharpZipLib use in the process, not
 			// just for this archive.
 			ZipConstants.DefaultCodePage = Encoding.UTF8.CodePage;
 			// The output folder is the part before the last '/'. A path that uses only backslashes
 			// makes LastIndexOf return -1, and Substring then throws.
-			string text = path.Substring(0, path.LastIndexOf('/'));
+			string outputPath = path.Substring(0, path.LastIndexOf('/'));
 			ZipEntry zipEntry = null;
 			using (ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(path)))
 			{
 				while ((zipEntry = zipInputStream.GetNextEntry()) != null)
 				{
-					PKGCompressor.unzipFile(zipEntry, zipInputStream, text);
-					num++;
-					// With num2 set to 1, the method sleeps 20 ms after every entry.
-					bool flag = num % num2 == 0;
-					if (flag)
+					PKGCompressor.unzipEntry(zipEntry, zipInputStream, outputPath);
+					entryCount++;
+					// With sleepInterval set to 1, the method sleeps 20 ms after every entry.
+					if (entryCount % sleepInterval == 0)
 					{
 						Thread.Sleep(20);
 					}
@@ -427,58 +381,50 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static void unzipFile(ZipEntry theEntry, ZipInputStream zipStream, string outputPath)
+		private static void unzipEntry(ZipEntry theEntry, ZipInputStream zipStream, string outputPath)
 		{
 			try
 			{
-				bool flag = !string.IsNullOrEmpty(theEntry.Name);
-				if (flag)
+				if (!string.IsNullOrEmpty(theEntry.Name))
 				{
-					string text = outputPath;
-					text = text + "\\" + theEntry.Name;
-					if (!PKGCompressor.IsInsideFolder(outputPath, text))
+					string entryPath = outputPath + "\\" + theEntry.Name;
+					if (!PKGCompressor.IsInsideFolder(outputPath, entryPath))
 					{
 						return;
 					}
 					// Zip directory entries end with '/'. They are created as folders and carry no
 					// data to copy.
-					bool flag2 = PKGCompressor.IsDirectoy(text);
-					if (flag2)
+					if (PKGCompressor.IsDirectory(entryPath))
 					{
-						bool flag3 = !Directory.Exists(text);
-						if (flag3)
+						if (!Directory.Exists(entryPath))
 						{
-							Directory.CreateDirectory(text);
+							Directory.CreateDirectory(entryPath);
 						}
 					}
 					else
 					{
 						FileStream fileStream = null;
-						bool flag4 = File.Exists(text);
-						if (flag4)
+						if (File.Exists(entryPath))
 						{
-							File.Delete(text);
+							File.Delete(entryPath);
 						}
-						string directoryName = Path.GetDirectoryName(text);
-						bool flag5 = !Directory.Exists(directoryName);
-						if (flag5)
+						string directoryName = Path.GetDirectoryName(entryPath);
+						if (!Directory.Exists(directoryName))
 						{
 							Directory.CreateDirectory(directoryName);
 						}
-						using (fileStream = File.Create(text))
+						using (fileStream = File.Create(entryPath))
 						{
-							int num = 2048;
-							byte[] array = new byte[2048];
+							int size = 2048;
+							byte[] buffer = new byte[size];
 							while (true)
 							{
-								num = zipStream.Read(array, 0, array.Length);
-								bool flag6 = num <= 0;
-								if (flag6)
+								size = zipStream.Read(buffer, 0, buffer.Length);
+								if (size <= 0)
 								{
 									break;
 								}
-								fileStream.Write(array, 0, num);
+								fileStream.Write(buffer, 0, size);
 							}
 							fileStream.Close();
 						}
@@ -510,11 +456,9 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private static bool IsDirectoy(string tmpPath)
+		private static bool IsDirectory(string tmpPath)
 		{
-			bool flag = tmpPath[tmpPath.Length - 1] == '/';
-			return flag;
+			return tmpPath[tmpPath.Length - 1] == '/';
 		}
 	}
 }
