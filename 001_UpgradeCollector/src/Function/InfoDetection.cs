@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using UpgradeCollector.DataStruct;
 
@@ -24,7 +23,6 @@ namespace UpgradeCollector.Function
 		[DllImport("shell32.dll", EntryPoint = "ExtractIconEx")]
 		private static extern int ExtractIconEx(string lpszFile, int nIconIndex, IntPtr[] phiconLarge, IntPtr[] phiconSmall, int nIcons);
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<PatchInfo> GetCurPathFileInfo(string path)
 		{
 			List<PatchInfo> result = new List<PatchInfo>();
@@ -33,11 +31,11 @@ namespace UpgradeCollector.Function
 			InfoDetection.getAllFilesInDirectory(path);
 			if (InfoDetection.filesList.Count > 0)
 			{
-				foreach (string text in InfoDetection.filesList)
+				foreach (string fileName in InfoDetection.filesList)
 				{
 					try
 					{
-						FileInfo filesInfo = new FileInfo(text);
+						FileInfo filesInfo = new FileInfo(fileName);
 						// GetFileType matches upper-case suffixes only, so the extension is
 						// upper-cased before the lookup.
 						UpgradeFileType fileType = InfoDetection.GetFileType(filesInfo.Extension.ToUpper());
@@ -45,7 +43,7 @@ namespace UpgradeCollector.Function
 						// files are skipped without notice.
 						if (filesInfo != null && filesInfo.Exists && fileType == UpgradeFileType.UpgradeFile)
 						{
-							FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(text);
+							FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(fileName);
 							PatchInfo patchInfo = new PatchInfo(true);
 							patchInfo.FileType = fileType;
 							patchInfo.FileName = filesInfo.Name;
@@ -71,7 +69,6 @@ namespace UpgradeCollector.Function
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void getAllFilesInDirectory(string path)
 		{
 			if (Directory.Exists(path))
@@ -92,7 +89,6 @@ namespace UpgradeCollector.Function
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string[] GetFileList(string path)
 		{
 			InfoDetection.filesList.Clear();
@@ -100,7 +96,6 @@ namespace UpgradeCollector.Function
 			return InfoDetection.filesList.ToArray();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string[] GetFilesBySuffix(string path, string suffix)
 		{
 			List<string> list = new List<string>();
@@ -119,7 +114,6 @@ namespace UpgradeCollector.Function
 			return list.ToArray();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static UpgradeFileType GetFileType(string suffix)
 		{
 			UpgradeFileType result = UpgradeFileType.ExecuteFile;
@@ -172,23 +166,22 @@ namespace UpgradeCollector.Function
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Icon[] GetExeFileImage(string appPath)
 		{
 			try
 			{
 				// With index -1 and null arrays, ExtractIconEx returns the icon count instead of
 				// extracting icons.
-				int num = InfoDetection.ExtractIconEx(appPath, -1, null, null, 0);
-				IntPtr[] array = new IntPtr[num];
-				IntPtr[] array2 = new IntPtr[num];
-				InfoDetection.ExtractIconEx(appPath, 0, array, array2, num);
+				int iconCount = InfoDetection.ExtractIconEx(appPath, -1, null, null, 0);
+				IntPtr[] largeIcons = new IntPtr[iconCount];
+				IntPtr[] smallIcons = new IntPtr[iconCount];
+				InfoDetection.ExtractIconEx(appPath, 0, largeIcons, smallIcons, iconCount);
 				List<Icon> list = new List<Icon>();
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < iconCount; i++)
 				{
-					// Only the large icon handles are wrapped. The small handles in array2 are
+					// Only the large icon handles are wrapped. The small handles in smallIcons are
 					// extracted but not returned.
-					list.Add(Icon.FromHandle(array[i]));
+					list.Add(Icon.FromHandle(largeIcons[i]));
 				}
 				return list.ToArray();
 			}

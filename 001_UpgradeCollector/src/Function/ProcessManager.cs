@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 
 namespace UpgradeCollector.Function
 {
@@ -10,7 +9,6 @@ namespace UpgradeCollector.Function
 	/// </summary>
 	public class ProcessManager
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Process[] GetProcess(string processName)
 		{
 			try
@@ -26,14 +24,12 @@ namespace UpgradeCollector.Function
 			return null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ProcessIsActive(string processName)
 		{
 			try
 			{
 				Process[] process = ProcessManager.GetProcess(processName);
-				bool flag = process != null && process.Length > 0;
-				return flag;
+				return process != null && process.Length > 0;
 			}
 			catch (Exception ex)
 			{
@@ -42,24 +38,21 @@ namespace UpgradeCollector.Function
 			return false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool KillProcessByName(string processName)
 		{
 			try
 			{
 				Process[] process = ProcessManager.GetProcess(processName);
-				bool flag = process != null && process.Length > 0;
 				bool killed = true;
-				if (flag)
+				if (process != null && process.Length > 0)
 				{
-					Process[] array = process;
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < process.Length; i++)
 					{
 						// A Kill that throws, for example for a process that is already gone or
 						// access denied, does not stop the others; the method then returns false.
 						try
 						{
-							array[i].Kill();
+							process[i].Kill();
 						}
 						catch (Exception)
 						{
