@@ -32,7 +32,7 @@ namespace UpgradeCollector.DataStruct.Pack
         #endregion
 
         #region 公有属性
-        private string _wjlj;
+        private string _filePath;
         /// <summary>
         /// XML路径
         /// </summary>
@@ -40,13 +40,13 @@ namespace UpgradeCollector.DataStruct.Pack
         {
             // Setting the path loads the file if it exists and otherwise writes a new manifest.
             // Either way the document is replaced immediately.
-            get { return _wjlj; }
+            get { return _filePath; }
             set
             {
-                _wjlj = value;
-                if (File.Exists(_wjlj))
+                _filePath = value;
+                if (File.Exists(_filePath))
                 {
-                    doc.Load(_wjlj);
+                    doc.Load(_filePath);
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace UpgradeCollector.DataStruct.Pack
             // another write.
             if (Path.GetExtension(filePath).ToUpper() == ".XML")
             {
-                _wjlj = filePath;
+                _filePath = filePath;
                 // This overwrites any existing file at that path with a new empty manifest. The
                 // FilePath setter is the way to load an existing file instead.
                 CreateFile();
@@ -268,7 +268,7 @@ namespace UpgradeCollector.DataStruct.Pack
                 root.SetAttribute("type", type.ToString());
                 doc.AppendChild(root);
 
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch (Exception ex)
@@ -324,15 +324,15 @@ namespace UpgradeCollector.DataStruct.Pack
 
                 // If no path is set, the element is built but is neither attached to the root nor
                 // saved, and the call returns false.
-                if (_wjlj != null)
+                if (_filePath != null)
                 {
                     // If there is no root element, DocumentElement is null. The exception is
                     // caught and false is returned.
                     doc.DocumentElement.AppendChild(parentnode);
-                    doc.Save(_wjlj);
+                    doc.Save(_filePath);
                 }
 
-                return _wjlj != null;
+                return _filePath != null;
             }
             catch (Exception ex)
             {
@@ -383,44 +383,44 @@ namespace UpgradeCollector.DataStruct.Pack
                         {
                             foreach (SubNode snode in pNode.subNodes)
                             {
-                                string nodePath1 = snode.nodePath;
-                                if (nodePath1.Contains('/'))
+                                string subNodePath = snode.nodePath;
+                                if (subNodePath.Contains('/'))
                                 {
-                                    string[] keys = nodePath1.Split('/');
+                                    string[] keys = subNodePath.Split('/');
                                     if (keys.Length > 0)
                                     {
-                                        nodePath1 = keys[keys.Length - 1];
+                                        subNodePath = keys[keys.Length - 1];
                                     }
                                     else
                                     {
-                                        nodePath1 = snode.name;
+                                        subNodePath = snode.name;
                                     }
                                 }
 
-                                XmlElement element1 = doc.CreateElement(nodePath1);
-                                element1.InnerText = snode.value;
+                                XmlElement subElement = doc.CreateElement(subNodePath);
+                                subElement.InnerText = snode.value;
 
                                 if (snode.attribute != null && snode.attribute.Count > 0)
                                 {
                                     foreach (var attr in snode.attribute)
                                     {
-                                        element1.SetAttribute(attr.Key, attr.Value);
+                                        subElement.SetAttribute(attr.Key, attr.Value);
                                     }
                                 }
-                                element.AppendChild(element1);
+                                element.AppendChild(subElement);
                             }
                         }
                         parentnode.AppendChild(element);
                     }
                 }
 
-                if (_wjlj != null)
+                if (_filePath != null)
                 {
                     doc.DocumentElement.AppendChild(parentnode);
-                    doc.Save(_wjlj);
+                    doc.Save(_filePath);
                 }
 
-                return _wjlj != null;
+                return _filePath != null;
             }
             catch (Exception ex)
             {
@@ -438,7 +438,7 @@ namespace UpgradeCollector.DataStruct.Pack
             {
                 // File.Delete does not throw when the file is missing, so that case returns true.
                 // A null path throws and returns false.
-                File.Delete(_wjlj);
+                File.Delete(_filePath);
                 return true;
             }
             catch (Exception ex)
@@ -461,7 +461,7 @@ namespace UpgradeCollector.DataStruct.Pack
                 // without saving.
                 XmlElement element = (XmlElement)doc.DocumentElement.SelectSingleNode(mnode.nodePath);
                 element.ParentNode.RemoveChild(element);
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch (Exception ex)
@@ -481,7 +481,7 @@ namespace UpgradeCollector.DataStruct.Pack
             {
                 XmlElement element = (XmlElement)doc.DocumentElement.SelectSingleNode(pnode.nodePath);
                 element.ParentNode.RemoveChild(element);
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch (Exception ex)
@@ -501,7 +501,7 @@ namespace UpgradeCollector.DataStruct.Pack
             {
                 XmlElement element = (XmlElement)doc.DocumentElement.SelectSingleNode(snode.nodePath);
                 element.ParentNode.RemoveChild(element);
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch (Exception ex)
@@ -522,7 +522,7 @@ namespace UpgradeCollector.DataStruct.Pack
                 // This replaces all child content with plain text, so any child elements of the
                 // matched node are removed.
                 doc.DocumentElement.SelectSingleNode(subNode.nodePath).InnerText = subNode.value;
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch (Exception ex)
@@ -550,7 +550,7 @@ namespace UpgradeCollector.DataStruct.Pack
                         element.SetAttribute(attr.Key, attr.Value);
                     }
                 }
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch
@@ -575,7 +575,7 @@ namespace UpgradeCollector.DataStruct.Pack
                         element.SetAttribute(attr.Key, attr.Value);
                     }
                 }
-                doc.Save(_wjlj);
+                doc.Save(_filePath);
                 return true;
             }
             catch
@@ -697,9 +697,8 @@ namespace UpgradeCollector.DataStruct.Pack
                 XmlAttributeCollection collection = xmlElement.Attributes;
                 if (collection.Count > 0)
                 {
-                    foreach (var attr in collection)
+                    foreach (XmlAttribute attribute in collection)
                     {
-                        XmlAttribute attribute = (XmlAttribute)attr;
                         // Attribute names are unique within an XML element, so Add cannot throw on
                         // a duplicate key here.
                         subNode.attribute.Add(attribute.Name, attribute.Value);
@@ -767,9 +766,8 @@ namespace UpgradeCollector.DataStruct.Pack
                 XmlAttributeCollection collection = xmlElement.Attributes;
                 if (collection.Count > 0)
                 {
-                    foreach (var attr in collection)
+                    foreach (XmlAttribute attribute in collection)
                     {
-                        XmlAttribute attribute = (XmlAttribute)attr;
                         pNode.attribute.Add(attribute.Name, attribute.Value);
                     }
                 }
@@ -812,10 +810,9 @@ namespace UpgradeCollector.DataStruct.Pack
             MasterNode mnode = new MasterNode();
             try
             {
-                // The second lookup repeats the first and is never read. The cast requires the
-                // match to be an element, otherwise the exception leaves only an empty MasterNode.
+                // The cast requires the match to be an element, otherwise the exception leaves
+                // only an empty MasterNode.
                 XmlElement xmlElement = (XmlElement)doc.DocumentElement.SelectSingleNode(nodePath);
-                XmlNode xmlNode = doc.DocumentElement.SelectSingleNode(nodePath);
                 // The root's attributes are not read here, and parentNodes stays unset.
                 mnode.subNodes = new List<SubNode>();
                 if (xmlElement.ChildNodes.Count > 0)
