@@ -804,9 +804,7 @@ namespace UpgradeCollector.DataStruct.Inform
             MasterNode mNode = new MasterNode();
             try
             {
-                // Both lookups return the same node, and only the element cast is used.
                 XmlElement element = (XmlElement)(doc.DocumentElement.SelectSingleNode(nodePath));
-                XmlNode node = doc.DocumentElement.SelectSingleNode(nodePath);
 
                 mNode.subNodes = new List<SubNode>();
 

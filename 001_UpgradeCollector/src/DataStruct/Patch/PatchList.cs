@@ -568,7 +568,7 @@ namespace UpgradeCollector.DataStruct.Patch
                         // so the method then returns false.
                         if (!ModifyAttributeInfo(parentNode))
                             continue;
-                        int count1 = 0;
+                        int subCount = 0;
                         if (parentNode.subNodes != null && parentNode.subNodes.Count > 0)
                         {
                             foreach (SubNode subNode in parentNode.subNodes)
@@ -577,13 +577,13 @@ namespace UpgradeCollector.DataStruct.Patch
                                 {
                                     //modify attribute info                                
                                     if (ModifyAttributeInfo(subNode))
-                                        count1++;
+                                        subCount++;
                                 }
                             }
                         }
                         // A SubNode that cannot be written stops the loop, so the method then
                         // returns false.
-                        if (parentNode.subNodes != null && parentNode.subNodes.Count != count1)
+                        if (parentNode.subNodes != null && parentNode.subNodes.Count != subCount)
                             break;
                         count++;
                     }
@@ -663,8 +663,8 @@ namespace UpgradeCollector.DataStruct.Patch
                     {
                         // Children are found again by name. If two siblings share a name, such as
                         // two PatchInfo elements, XPath returns the first one each time.
-                        string nodePath1 = nodePath + "/" + sxmlNode.Name;
-                        SubNode sNode = FindSubNodesInfo(nodePath1);
+                        string childPath = nodePath + "/" + sxmlNode.Name;
+                        SubNode sNode = FindSubNodesInfo(childPath);
                         // A null name means the lookup failed, so that child is left out and not
                         // added as an empty entry.
                         if (sNode.name != "" && sNode.name != null)
@@ -721,14 +721,13 @@ namespace UpgradeCollector.DataStruct.Patch
                 // with only subNodes set, or with nothing set if the cast failed.
                 XmlElement xmlNodes = (XmlElement)doc.DocumentElement.SelectSingleNode(nodePath);
 
-                XmlNode xmlNode = doc.DocumentElement.SelectSingleNode(nodePath);
                 myNode.subNodes = new List<SubNode>();
                 if (xmlNodes.ChildNodes.Count > 0)
                 {                    
                     foreach (XmlNode sxmlNode in xmlNodes.ChildNodes)
                     {
-                        string nodePath1 = nodePath + "/" + sxmlNode.Name;
-                        SubNode sNode = FindSubNodesInfo(nodePath1);
+                        string childPath = nodePath + "/" + sxmlNode.Name;
+                        SubNode sNode = FindSubNodesInfo(childPath);
                         if (sNode.name != null && sNode.name != "")
                         {
                             myNode.subNodes.Add(sNode);
@@ -784,8 +783,8 @@ namespace UpgradeCollector.DataStruct.Patch
                     {
                         if (xmlNode.ChildNodes[i] != null)
                         {
-                            string nodePath1 = nodePath + "/" + xmlNode.ChildNodes[i].Name;
-                            ParentNode pNode = FindParentNodeInfo(nodePath1);
+                            string childPath = nodePath + "/" + xmlNode.ChildNodes[i].Name;
+                            ParentNode pNode = FindParentNodeInfo(childPath);
                             if (pNode.name != "" && pNode.name != null)
                             {
                                 cpNode.parentNodes.Add(pNode);
