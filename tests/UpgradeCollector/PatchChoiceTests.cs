@@ -64,16 +64,16 @@ namespace UpgradeCollector.Tests
         }
 
         [Fact]
-        public void JudgeUsablePatch1_ComparesSerialNumbersPastTheIntRange()
+        public void JudgeUsablePatchBySN_ComparesSerialNumbersPastTheIntRange()
         {
             using (TempDir dir = new TempDir())
             {
                 List<ParentNode> nodes = ServerPatches(dir);
-                Assert.True(InfoArrange.JudgeUsablePatch1(nodes[2], "1.3.0", "2999999999"));
-                Assert.False(InfoArrange.JudgeUsablePatch1(nodes[2], "1.3.0", "3000000000"));
-                Assert.True(InfoArrange.JudgeUsablePatch1(nodes[0], "1.2.3", "9"));
-                Assert.False(InfoArrange.JudgeUsablePatch1(nodes[0], "1.2.4", "9"));
-                Assert.False(InfoArrange.JudgeUsablePatch1(nodes[3], "1.2.3", "1"));
+                Assert.True(InfoArrange.JudgeUsablePatchBySN(nodes[2], "1.3.0", "2999999999"));
+                Assert.False(InfoArrange.JudgeUsablePatchBySN(nodes[2], "1.3.0", "3000000000"));
+                Assert.True(InfoArrange.JudgeUsablePatchBySN(nodes[0], "1.2.3", "9"));
+                Assert.False(InfoArrange.JudgeUsablePatchBySN(nodes[0], "1.2.4", "9"));
+                Assert.False(InfoArrange.JudgeUsablePatchBySN(nodes[3], "1.2.3", "1"));
             }
         }
 

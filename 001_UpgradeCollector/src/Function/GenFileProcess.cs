@@ -28,13 +28,11 @@ namespace UpgradeCollector.Function
             list.masterInfo.attribute["companyName"] = "Eltavel Com";
             list.masterInfo.attribute["creationTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             list.AddBaseMasterInfo();
-            MasterNode header = list.header;
-            list.AddElementInfo(header);
+            list.AddElementInfo(list.header);
 
             list.wareInfo.value = UpdateInfoSys.Instance.CurwareName;
             list.AddSorftwareInfo();
-            MasterNode sorftware = list.sorftware;
-            list.AddElementInfo(sorftware);
+            list.AddElementInfo(list.sorftware);
 
 
             if (patchInfos.Count > 0)
@@ -62,13 +60,11 @@ namespace UpgradeCollector.Function
 
                         // A clone is added so the next pass can refill the same template nodes
                         // without changing entries already added.
-                        ParentNode nParentNode = (ParentNode)list.PatchFile.Clone();
-                        list.AddPatchFile(nParentNode);
+                        list.AddPatchFile((ParentNode)list.PatchFile.Clone());
                     }
                 }
             }
-            MasterNode patch = list.patchs;
-            list.AddElementComponent(patch);
+            list.AddElementComponent(list.patchs);
         }
 
         public static bool CreateDir(string dir)
@@ -222,7 +218,7 @@ namespace UpgradeCollector.Function
         /// <summary>
         /// Same as DeleteFolder, but errors are caught and reported only as false.
         /// </summary>
-        public static bool DeleteFolder1(string dir)
+        public static bool TryDeleteFolder(string dir)
         {
             try
             {
@@ -236,7 +232,7 @@ namespace UpgradeCollector.Function
                         }
                         else
                         {
-                            if (!DeleteFolder1(d))
+                            if (!TryDeleteFolder(d))
                             {
                                 return false;
                             }
@@ -279,7 +275,7 @@ namespace UpgradeCollector.Function
         /// </summary>
         public static long GetHardDiskFreeSpace(string str_HardDiskName)
         {
-            long freeSpace = new long();
+            long freeSpace = 0;
             try
             {
                 // The argument is only the drive letter, for example "C" becomes "C:\" to match

@@ -205,7 +205,6 @@ namespace UpgradeCollector.Function
             // style.
             if (contentStr.Contains("\r\n"))
             {
-                contentStr = contentStr.Replace("\r\n", "\r\n");
                 string[] contents = contentStr.Split(new char[] { '\r', '\n' });
                 foreach (string line in contents)
                 {
@@ -394,7 +393,7 @@ namespace UpgradeCollector.Function
         /// Same test as JudgeUsablePatch but compares the "sn" attribute with serialNumber as
         /// 64-bit integers, so serial numbers past the int range still compare.
         /// </summary>
-        public static bool JudgeUsablePatch1(ParentNode node, string majorVersion, string serialNumber)
+        public static bool JudgeUsablePatchBySN(ParentNode node, string majorVersion, string serialNumber)
         {
             bool result = false;
             try
