@@ -8,7 +8,7 @@ namespace UpgradeCollector.Function
 {
     public class DataValidation
     {
-        public static string GetMD5HashFromFile(string fileName,bool blockletter)
+        public static string GetMD5HashFromFile(string fileName,bool lowerCase)
         {
             // Any failure, such as a missing or locked file, returns an empty string instead of
             // throwing.
@@ -22,10 +22,8 @@ namespace UpgradeCollector.Function
                 StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < retVal.Length; i++)
                 {
-                    if (blockletter)
+                    if (lowerCase)
                     {
-                        // A true blockletter flag gives lowercase hex and false gives uppercase,
-                        // so callers must not read the name as asking for capitals.
                         sb.Append(retVal[i].ToString("x2"));
                     }
                     else
@@ -46,7 +44,7 @@ namespace UpgradeCollector.Function
         /// Unlike the MD5 version there is no catch here, so a missing or locked file throws to the
         /// caller.
         /// </summary>
-        public static string GetSHA1HashFromFile(string fileName, bool blockletter)
+        public static string GetSHA1HashFromFile(string fileName, bool lowerCase)
         {
             FileStream file = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             SHA1 sha1 = new SHA1CryptoServiceProvider();
@@ -56,7 +54,7 @@ namespace UpgradeCollector.Function
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < retVal.Length; i++)
             {
-                if (blockletter)
+                if (lowerCase)
                 {
                     sb.Append(retVal[i].ToString("x2"));
                 }
