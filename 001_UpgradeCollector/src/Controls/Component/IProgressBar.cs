@@ -47,7 +47,7 @@ namespace UpgradeCollector.Controls.Component
             // The fill width is the value's share of the inner width. For example, width 199 with
             // Value 50 and Maximum 100 gives 98. A Maximum of 0 divides by zero, which gives NaN
             // or infinity before the cast to int.
-            rec.Width = (int)((rec.Width * ((double)Value / (double)Maximum))) - 1;
+            rec.Width = (int)((rec.Width * ((double)Value / Maximum))) - 1;
 
             brush = new SolidBrush(Color.Gray);
 

@@ -144,7 +144,7 @@ namespace UpgradeCollector.Controls.Component
 				// the new frame.
 				Invalidate(); 
                 //每隔一定时间, 在幅值图上引起一定的波动.
-				ComputerWaveAmplitude();
+				ComputeWaveAmplitude();
 			}
 		}
 
@@ -233,7 +233,7 @@ namespace UpgradeCollector.Controls.Component
         /// <summary>
         /// 步进1
         /// </summary>
-		private void ComputerWaveAmplitude()
+		private void ComputeWaveAmplitude()
 		{
 			// Next still holds the frame before Index. New value = (sum of 8 neighbours)/4 − that
 			// older value.
@@ -314,8 +314,8 @@ namespace UpgradeCollector.Controls.Component
 		{
 			
 			// Control to grid: with client width 400 and a 200-cell grid, e.X 100 maps to cell 50.
-			int XPos = (int)((double)e.X / (double)ClientRectangle.Width * ImageWidth);
-			int YPos = (int)((double)e.Y / (double)ClientRectangle.Height * ImageHeight);
+			int XPos = (int)((double)e.X / ClientRectangle.Width * ImageWidth);
+			int YPos = (int)((double)e.Y / ClientRectangle.Height * ImageHeight);
 
 			AddWaveSource(XPos, YPos, 200);
 		}
@@ -370,8 +370,8 @@ namespace UpgradeCollector.Controls.Component
 			// Clicks add a source only for the left button. MouseMove adds one on every move.
 			if (e.Button == System.Windows.Forms.MouseButtons.Left)
 			{
-				int XPos = (int)((double)e.X / (double)ClientRectangle.Width * ImageWidth);
-				int YPos = (int)((double)e.Y / (double)ClientRectangle.Height * ImageHeight);
+				int XPos = (int)((double)e.X / ClientRectangle.Width * ImageWidth);
+				int YPos = (int)((double)e.Y / ClientRectangle.Height * ImageHeight);
 
 				AddWaveSource(XPos, YPos, 200);
 			}
