@@ -57,13 +57,13 @@ namespace UpgradeCollector.DataStruct.Inform
         /// </summary>
         public InformList()
         {
-            InitColumn();
+            InitNodes();
             InitXMLDocFile();
             InitMasterInfo();
         }
 
         //初始化保存的节点
-        private void InitColumn()
+        private void InitNodes()
         {
             // header and informs are assigned field by field, so MasterNode must be a struct here;
             // a class would leave these fields null and throw.
