@@ -73,54 +73,46 @@ namespace UpgradeCollector.Function
 
 		public static void GenerateZipFileFromFolder(string folderToZip, string zipedFilename)
 		{
-			try
+			using (FileStream fileStream = File.Create(zipedFilename))
 			{
-				using (FileStream fileStream = File.Create(zipedFilename))
+				using (ZipOutputStream zipOutputStream = new ZipOutputStream(fileStream))
 				{
-					using (ZipOutputStream zipOutputStream = new ZipOutputStream(fileStream))
+					zipOutputStream.SetLevel(PKGCompressor.Instance._compressLevel);
+					// The file list uses backslashes, so folderToZip is normalised the same
+					// way below, letting GetRelativePath match by prefix.
+					List<string> allFilenamesFromFolder = PKGCompressor.GetAllFilenamesFromFolder(folderToZip);
+					int count = allFilenamesFromFolder.Count;
+					for (int i = 0; i < count; i++)
 					{
-						zipOutputStream.SetLevel(PKGCompressor.Instance._compressLevel);
-						// The file list uses backslashes, so folderToZip is normalised the same
-						// way below, letting GetRelativePath match by prefix.
-						List<string> allFilenamesFromFolder = PKGCompressor.GetAllFilenamesFromFolder(folderToZip);
-						int count = allFilenamesFromFolder.Count;
-						for (int i = 0; i < count; i++)
+						string fileName = allFilenamesFromFolder[i];
+						// Skips the output archive itself when it lies inside the folder being
+						// zipped. This only works when both paths are written the same way,
+						// since the comparison is an exact string match.
+						if (!fileName.Equals(zipedFilename))
 						{
-							string fileName = allFilenamesFromFolder[i];
-							// Skips the output archive itself when it lies inside the folder being
-							// zipped. This only works when both paths are written the same way,
-							// since the comparison is an exact string match.
-							if (!fileName.Equals(zipedFilename))
+							FileInfo fileInfo = new FileInfo(fileName);
+							folderToZip = PKGCompressor.TranslateBackSlash(folderToZip);
+							// The entry name is the path below folderToZip and keeps its
+							// leading separator. For example, root C:\a and file C:\a\b\c.txt
+							// give \b\c.txt.
+							ZipEntry entry = new ZipEntry(PKGCompressor.GetRelativePath(folderToZip, fileName))
 							{
-								FileInfo fileInfo = new FileInfo(fileName);
-								folderToZip = PKGCompressor.TranslateBackSlash(folderToZip);
-								// The entry name is the path below folderToZip and keeps its
-								// leading separator. For example, root C:\a and file C:\a\b\c.txt
-								// give \b\c.txt.
-								ZipEntry entry = new ZipEntry(PKGCompressor.GetRelativePath(folderToZip, fileName))
-								{
-									DateTime = fileInfo.LastWriteTime,
-									Size = fileInfo.Length
-								};
-								zipOutputStream.PutNextEntry(entry);
-								using (FileStream sourceStream = File.OpenRead(fileName))
-								{
-									byte[] buffer = new byte[4096];
-									StreamUtils.Copy(sourceStream, zipOutputStream, buffer);
-								}
-								zipOutputStream.CloseEntry();
+								DateTime = fileInfo.LastWriteTime,
+								Size = fileInfo.Length
+							};
+							zipOutputStream.PutNextEntry(entry);
+							using (FileStream sourceStream = File.OpenRead(fileName))
+							{
+								byte[] buffer = new byte[4096];
+								StreamUtils.Copy(sourceStream, zipOutputStream, buffer);
 							}
+							zipOutputStream.CloseEntry();
 						}
-						zipOutputStream.IsStreamOwner = false;
-						zipOutputStream.Finish();
-						zipOutputStream.Close();
 					}
+					zipOutputStream.IsStreamOwner = false;
+					zipOutputStream.Finish();
+					zipOutputStream.Close();
 				}
-			}
-			catch (Exception ex)
-			{
-				string message = ex.Message;
-				throw;
 			}
 		}
 
@@ -158,7 +150,6 @@ namespace UpgradeCollector.Function
 					// and the method returns false.
 					PKGCompressor.addDirectoryToFile(zipFile, folderToZip.Substring(0, folderToZip.LastIndexOf('\\')), folderToZip);
 					zipFile.CommitUpdate();
-					zipFile.Close();
 				}
 			}
 			catch (Exception ex)
@@ -286,72 +277,64 @@ namespace UpgradeCollector.Function
 
 		public static void UnzipFile(string zipFile, string savePath)
 		{
-			try
+			// Files are written into the parent folder of savePath, not into savePath itself.
+			string directoryName = Path.GetDirectoryName(savePath);
+			if (!Directory.Exists(directoryName))
 			{
-				// Files are written into the parent folder of savePath, not into savePath itself.
-				string directoryName = Path.GetDirectoryName(savePath);
-				if (!Directory.Exists(directoryName))
+				Directory.CreateDirectory(directoryName);
+			}
+			if (!directoryName.EndsWith("\\"))
+			{
+				directoryName += "\\";
+			}
+			using (ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(zipFile)))
+			{
+				ZipEntry nextEntry;
+				while ((nextEntry = zipInputStream.GetNextEntry()) != null)
 				{
-					Directory.CreateDirectory(directoryName);
-				}
-				if (!directoryName.EndsWith("\\"))
-				{
-					directoryName += "\\";
-				}
-				using (ZipInputStream zipInputStream = new ZipInputStream(File.OpenRead(zipFile)))
-				{
-					ZipEntry nextEntry;
-					while ((nextEntry = zipInputStream.GetNextEntry()) != null)
+					string entryDir = string.Empty;
+					string name = nextEntry.Name;
+					if (!string.IsNullOrEmpty(name))
 					{
-						string entryDir = string.Empty;
-						string name = nextEntry.Name;
-						if (!string.IsNullOrEmpty(name))
+						// Because name is non-empty here, a root-level entry gives "\\". The
+						// doubled separator still resolves inside directoryName.
+						entryDir = Path.GetDirectoryName(name) + "\\";
+					}
+					string fileName = Path.GetFileName(name);
+					// Entries whose resolved path would leave the destination folder, for
+					// example through "..", are skipped.
+					if (!PKGCompressor.IsInsideFolder(directoryName, directoryName + entryDir + fileName))
+					{
+						continue;
+					}
+					if (!Directory.Exists(directoryName + entryDir))
+					{
+						Directory.CreateDirectory(directoryName + entryDir);
+					}
+					if (!string.IsNullOrEmpty(fileName))
+					{
+						if (File.Exists(directoryName + entryDir + fileName))
 						{
-							// Because name is non-empty here, a root-level entry gives "\\". The
-							// doubled separator still resolves inside directoryName.
-							entryDir = Path.GetDirectoryName(name) + "\\";
+							File.Delete(directoryName + entryDir + fileName);
 						}
-						string fileName = Path.GetFileName(name);
-						// Entries whose resolved path would leave the destination folder, for
-						// example through "..", are skipped.
-						if (!PKGCompressor.IsInsideFolder(directoryName, directoryName + entryDir + fileName))
+						using (FileStream fileStream = File.Create(directoryName + entryDir + fileName))
 						{
-							continue;
-						}
-						if (!Directory.Exists(directoryName + entryDir))
-						{
-							Directory.CreateDirectory(directoryName + entryDir);
-						}
-						if (!string.IsNullOrEmpty(fileName))
-						{
-							if (File.Exists(directoryName + entryDir + fileName))
+							int size = 2048;
+							byte[] buffer = new byte[size];
+							while (true)
 							{
-								File.Delete(directoryName + entryDir + fileName);
-							}
-							using (FileStream fileStream = File.Create(directoryName + entryDir + fileName))
-							{
-								int size = 2048;
-								byte[] buffer = new byte[size];
-								while (true)
+								size = zipInputStream.Read(buffer, 0, buffer.Length);
+								if (size <= 0)
 								{
-									size = zipInputStream.Read(buffer, 0, buffer.Length);
-									if (size <= 0)
-									{
-										break;
-									}
-									fileStream.Write(buffer, 0, size);
+									break;
 								}
-								fileStream.Close();
+								fileStream.Write(buffer, 0, size);
 							}
+							fileStream.Close();
 						}
 					}
-					zipInputStream.Close();
 				}
-			}
-			catch (Exception ex)
-			{
-				string message = ex.Message;
-				throw;
+				zipInputStream.Close();
 			}
 		}
 
@@ -383,58 +366,48 @@ namespace UpgradeCollector.Function
 
 		private static void unzipEntry(ZipEntry theEntry, ZipInputStream zipStream, string outputPath)
 		{
-			try
+			if (!string.IsNullOrEmpty(theEntry.Name))
 			{
-				if (!string.IsNullOrEmpty(theEntry.Name))
+				string entryPath = outputPath + "\\" + theEntry.Name;
+				if (!PKGCompressor.IsInsideFolder(outputPath, entryPath))
 				{
-					string entryPath = outputPath + "\\" + theEntry.Name;
-					if (!PKGCompressor.IsInsideFolder(outputPath, entryPath))
+					return;
+				}
+				// Zip directory entries end with '/'. They are created as folders and carry no
+				// data to copy.
+				if (PKGCompressor.IsDirectory(entryPath))
+				{
+					if (!Directory.Exists(entryPath))
 					{
-						return;
+						Directory.CreateDirectory(entryPath);
 					}
-					// Zip directory entries end with '/'. They are created as folders and carry no
-					// data to copy.
-					if (PKGCompressor.IsDirectory(entryPath))
+				}
+				else
+				{
+					if (File.Exists(entryPath))
 					{
-						if (!Directory.Exists(entryPath))
-						{
-							Directory.CreateDirectory(entryPath);
-						}
+						File.Delete(entryPath);
 					}
-					else
+					string directoryName = Path.GetDirectoryName(entryPath);
+					if (!Directory.Exists(directoryName))
 					{
-						FileStream fileStream = null;
-						if (File.Exists(entryPath))
+						Directory.CreateDirectory(directoryName);
+					}
+					using (FileStream fileStream = File.Create(entryPath))
+					{
+						int size = 2048;
+						byte[] buffer = new byte[size];
+						while (true)
 						{
-							File.Delete(entryPath);
-						}
-						string directoryName = Path.GetDirectoryName(entryPath);
-						if (!Directory.Exists(directoryName))
-						{
-							Directory.CreateDirectory(directoryName);
-						}
-						using (fileStream = File.Create(entryPath))
-						{
-							int size = 2048;
-							byte[] buffer = new byte[size];
-							while (true)
+							size = zipStream.Read(buffer, 0, buffer.Length);
+							if (size <= 0)
 							{
-								size = zipStream.Read(buffer, 0, buffer.Length);
-								if (size <= 0)
-								{
-									break;
-								}
-								fileStream.Write(buffer, 0, size);
+								break;
 							}
-							fileStream.Close();
+							fileStream.Write(buffer, 0, size);
 						}
 					}
 				}
-			}
-			catch (Exception ex)
-			{
-				string message = ex.Message;
-				throw;
 			}
 		}
 
