@@ -319,17 +319,8 @@ namespace UpgradeCollector.Function
 						}
 						using (FileStream fileStream = File.Create(directoryName + entryDir + fileName))
 						{
-							int size = 2048;
-							byte[] buffer = new byte[size];
-							while (true)
-							{
-								size = zipInputStream.Read(buffer, 0, buffer.Length);
-								if (size <= 0)
-								{
-									break;
-								}
-								fileStream.Write(buffer, 0, size);
-							}
+							byte[] buffer = new byte[2048];
+							StreamUtils.Copy(zipInputStream, fileStream, buffer);
 							fileStream.Close();
 						}
 					}
@@ -395,17 +386,8 @@ namespace UpgradeCollector.Function
 					}
 					using (FileStream fileStream = File.Create(entryPath))
 					{
-						int size = 2048;
-						byte[] buffer = new byte[size];
-						while (true)
-						{
-							size = zipStream.Read(buffer, 0, buffer.Length);
-							if (size <= 0)
-							{
-								break;
-							}
-							fileStream.Write(buffer, 0, size);
-						}
+						byte[] buffer = new byte[2048];
+						StreamUtils.Copy(zipStream, fileStream, buffer);
 					}
 				}
 			}
