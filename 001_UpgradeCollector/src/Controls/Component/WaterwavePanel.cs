@@ -55,7 +55,6 @@ namespace UpgradeCollector.Controls.Component
 		/// never builds up from frame to frame.
 		/// </summary>
 		private byte[] WaterImage;
-		private BitmapData ImageData;
 
 		/// <summary>
 		/// 必要的类构造器.
@@ -111,15 +110,8 @@ namespace UpgradeCollector.Controls.Component
 
 		#region Base Class Overrides
 
-		/// <summary>
-		/// Releases a lock still held on the source bitmap; the ImageBitmap setter releases its own.
-		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			//解除图片锁定
-			if (ImageData != null)
-				bmpImage.UnlockBits(ImageData);
-
 			if( disposing && components != null )
 			components.Dispose();
 
@@ -341,10 +333,9 @@ namespace UpgradeCollector.Controls.Component
 				WaterImage = new byte[Width * Height * 4];
 
 				// The bitmap is locked only while its pixels are copied, so Paint can clone it.
-				ImageData = bmpImage.LockBits(new System.Drawing.Rectangle(0, 0, Width, Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-				Marshal.Copy(ImageData.Scan0, WaterImage, 0, Width * Height * 4);
-				bmpImage.UnlockBits(ImageData);
-				ImageData = null;
+				BitmapData data = bmpImage.LockBits(new System.Drawing.Rectangle(0, 0, Width, Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+				Marshal.Copy(data.Scan0, WaterImage, 0, Width * Height * 4);
+				bmpImage.UnlockBits(data);
 			}
 		}
 
